@@ -45,7 +45,6 @@ namespace QC_Management_SendProduction
 
 
 
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             string documentRoute = @"C:\Program Files\Example Engineering\QC_Tekla_Pluggins\QCReinforcement\Resources\QC_Planilla.xlsx";
             string drivePath = $@"{ViewTools.path}\{TeklaTools.NameFile}.xlsx";
 
