@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using Tekla.Structures.Drawing;
-using Tekla.Structures.Drawing.UI;
 using Tekla.Structures.Filtering;
 using Tekla.Structures.Filtering.Categories;
 using Tekla.Structures.Model;
