@@ -226,8 +226,7 @@ namespace QC_Management_SendProduction
 
             }
 
-            // Non-short-circuit OR: a null list would still reach Any() and throw.
-            if ((rebarsModel == null) | !rebarsModel.Any()) { return null; }
+            if ((rebarsModel == null) || !rebarsModel.Any()) { return null; }
 
             // The loop casts every object to Reinforcement, so the selection helper must return
             // only reinforcement.
