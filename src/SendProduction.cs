@@ -32,15 +32,18 @@ namespace QC_Management_SendProduction
             TeklaTools.ReturnNameFile();
 
 
-            ExportExcel();
-            // This runs after the export, so bars are stamped with the same NameFile used for the
-            // spreadsheet.
+            if (!ExportExcel())
+            {
+                return;
+            }
+            // This runs only after the spreadsheet was saved, so bars are stamped with the same
+            // NameFile used for it.
             ChangeParemeterPublishCode();
             MessageView confirmation = new MessageView("Confirmation message", "The requested form has been sent to production.");
             confirmation.ShowDialog();
 
         }
-        public static void ExportExcel()
+        public static bool ExportExcel()
         {
 
 
@@ -52,7 +55,7 @@ namespace QC_Management_SendProduction
             {
                 MessageView message = new MessageView("Warning message", "No existe el archivo excel de plantilla QC_Planilla");
                 message.ShowDialog();
-                return;
+                return false;
             }
 
             FileInfo documentFileInfo = new FileInfo(documentRoute);
@@ -68,11 +71,11 @@ namespace QC_Management_SendProduction
                 var workbook = ExcelPackage.Workbook;
 
                 ExcelWorksheet worksheet = workbook.Worksheets["QC-Planilla"];
-                // If the template has no sheet named "QC-Planilla", the method returns without
-                // saving. Execute still goes on to stamp the bars and report success.
+                // If the template has no sheet named "QC-Planilla", the method returns false without
+                // saving, and Execute neither stamps the bars nor reports success.
                 if (worksheet == null)
                 {
-                    return;
+                    return false;
                 }
                 // Añadir la hora de generación
                 worksheet.Cells[1, 28].Value = DateTime.Now.ToString();
@@ -156,6 +159,7 @@ namespace QC_Management_SendProduction
             }
             // Lanza el explorador de archivos
             System.Diagnostics.Process.Start(ViewTools.path);
+            return true;
         }
         public static bool ValidateRebars()
         {

@@ -39,9 +39,8 @@ namespace QC_Management_SendProduction
             // Example: a date of 2024-03-07 gives "240307", so the name starts "240307_" followed
             // by prefix and description.
             string NameFolderSubcontractor = ViewTools.date.ToString("yyMMdd");
-            // Hour and minute are joined without padding, so 9:05 gives "95" and 10:05 gives
-            // "105"; the suffix length varies and different times can give the same name.
-            NameFile = NameFolderSubcontractor + "_" + ViewTools.prefix + "_" + ViewTools.description + "_" + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString();
+            // Hour and minute take two digits each, so 1:15 gives "0115" and 11:05 gives "1105".
+            NameFile = NameFolderSubcontractor + "_" + ViewTools.prefix + "_" + ViewTools.description + "_" + DateTime.Now.Hour.ToString("00") + DateTime.Now.Minute.ToString("00");
             return NameFile;
         }
 
