@@ -71,8 +71,8 @@ namespace QC_Management_SendProduction
                 var workbook = ExcelPackage.Workbook;
 
                 ExcelWorksheet worksheet = workbook.Worksheets["QC-Planilla"];
-                // If the template has no sheet named "QC-Planilla", the method returns false without
-                // saving, and Execute neither stamps the bars nor reports success.
+                // If the template has no sheet named "QC-Planilla", the method returns false
+                // without saving, and Execute neither stamps the bars nor reports success.
                 if (worksheet == null)
                 {
                     return false;
