@@ -65,10 +65,10 @@ namespace QC_Management_SendProduction
 
             // The template is opened read-only as a base and the filled workbook is written to a
             // new file in the output folder, so the template on disk stays unchanged.
-            using (ExcelPackage ExcelPackage = new ExcelPackage(newFileInfo, documentFileInfo))
+            using (ExcelPackage excelPackage = new ExcelPackage(newFileInfo, documentFileInfo))
             {
 
-                var workbook = ExcelPackage.Workbook;
+                var workbook = excelPackage.Workbook;
 
                 ExcelWorksheet worksheet = workbook.Worksheets["QC-Planilla"];
                 // If the template has no sheet named "QC-Planilla", the method returns false
@@ -148,13 +148,13 @@ namespace QC_Management_SendProduction
                 }
                 // The first save writes to the output folder. SaveAs then writes a second copy
                 // under the model's .qc folder, but only when CreateLogFolder returns true.
-                ExcelPackage.Save();
+                excelPackage.Save();
                 string currentMODEL_PATH;
                 if (TeklaTools.CreateLogFolder())
                 {
                     currentMODEL_PATH = TeklaTools.ModelPath + $@"/.qc/{TeklaTools.NameFile}.xlsx";
                     FileInfo fileInfo2 = new FileInfo(currentMODEL_PATH);
-                    ExcelPackage.SaveAs(fileInfo2);
+                    excelPackage.SaveAs(fileInfo2);
                 }
             }
             // Lanza el explorador de archivos

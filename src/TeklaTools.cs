@@ -38,9 +38,9 @@ namespace QC_Management_SendProduction
 
             // Example: a date of 2024-03-07 gives "240307", so the name starts "240307_" followed
             // by prefix and description.
-            string NameFolderSubcontractor = ViewTools.date.ToString("yyMMdd");
+            string datePrefix = ViewTools.date.ToString("yyMMdd");
             // Hour and minute take two digits each, so 1:15 gives "0115" and 11:05 gives "1105".
-            NameFile = NameFolderSubcontractor + "_" + ViewTools.prefix + "_" + ViewTools.description + "_" + DateTime.Now.Hour.ToString("00") + DateTime.Now.Minute.ToString("00");
+            NameFile = datePrefix + "_" + ViewTools.prefix + "_" + ViewTools.description + "_" + DateTime.Now.Hour.ToString("00") + DateTime.Now.Minute.ToString("00");
             return NameFile;
         }
 
@@ -52,11 +52,11 @@ namespace QC_Management_SendProduction
             {
                 return string.Empty;
             }
-            string NameFolderSubcontractor = ViewTools.date.ToString("yyMMdd");
+            string datePrefix = ViewTools.date.ToString("yyMMdd");
             // Spaces become underscores so the folder name has no blanks, e.g. " Losa N2 " gives
             // "Losa_N2".
             NameFolder = NameFolder.Trim().Replace(' ', '_');
-            return NameFolderSubcontractor + "_" + NameFolder;
+            return datePrefix + "_" + NameFolder;
         }
 
         public static String ReturnPathTep()
@@ -250,25 +250,25 @@ namespace QC_Management_SendProduction
             //get reinfocement in this view
             string sheet = drawing.Name;
 
-            Tekla.Structures.Filtering.BinaryFilterExpressionCollection f = new Tekla.Structures.Filtering.BinaryFilterExpressionCollection();
+            Tekla.Structures.Filtering.BinaryFilterExpressionCollection filters = new Tekla.Structures.Filtering.BinaryFilterExpressionCollection();
 
-            Tekla.Structures.Filtering.BinaryFilterExpression filter1 = new BinaryFilterExpression(
+            Tekla.Structures.Filtering.BinaryFilterExpression typeFilter = new BinaryFilterExpression(
                 new ObjectFilterExpressions.Type(),
                 NumericOperatorType.IS_EQUAL,
                 new NumericConstantFilterExpression(Tekla.Structures.TeklaStructuresDatabaseTypeEnum.REBAR));
 
-            Tekla.Structures.Filtering.BinaryFilterExpression filter7 = new BinaryFilterExpression(
+            Tekla.Structures.Filtering.BinaryFilterExpression sheetFilter = new BinaryFilterExpression(
                 new ReinforcingBarFilterExpressions.CustomString("QC_SHEET"),
                 StringOperatorType.IS_EQUAL,
                 new StringConstantFilterExpression(sheet));
 
-            f.Add(new BinaryFilterExpressionItem(filter1, BinaryFilterOperatorType.BOOLEAN_AND));
-            f.Add(new BinaryFilterExpressionItem(filter7));
+            filters.Add(new BinaryFilterExpressionItem(typeFilter, BinaryFilterOperatorType.BOOLEAN_AND));
+            filters.Add(new BinaryFilterExpressionItem(sheetFilter));
 
             // AutoFetch makes the enumerator load object properties while it iterates, so fewer
             // calls go back to the model.
             ModelObjectEnumerator.AutoFetch = true;
-            ModelObjectEnumerator itemsEnumerator = MyModel.GetModelObjectSelector().GetObjectsByFilter(f);
+            ModelObjectEnumerator itemsEnumerator = MyModel.GetModelObjectSelector().GetObjectsByFilter(filters);
 
 
             if (itemsEnumerator == null) { return null; }
@@ -292,18 +292,18 @@ namespace QC_Management_SendProduction
         /// </summary>
         private static double DoubleValueToDouble(object doubleValue,int decimals, double multiplier)
         {
-            double doubleString = 0;
-            if (doubleValue == null) { return doubleString; }
+            double result = 0;
+            if (doubleValue == null) { return result; }
             try
             {
                 double a = Convert.ToDouble(doubleValue) / multiplier;
-                doubleString = Math.Round(a, decimals);
+                result = Math.Round(a, decimals);
             }
             catch
             {
             }
 
-            return doubleString;
+            return result;
         }
 
         /// <summary>
@@ -561,14 +561,14 @@ namespace QC_Management_SendProduction
         /// </summary>
         public static string GetProjectCode()
         {
-            Model aux = new Model();
-            if (aux == null)
+            Model model = new Model();
+            if (model == null)
             {
                 return string.Empty;
             }
 
             // Connects through a new Model instance; it does not use MyModel.
-            string codeProject = aux.GetProjectInfo().ProjectNumber;
+            string codeProject = model.GetProjectInfo().ProjectNumber;
             return codeProject;
         }
 
