@@ -149,12 +149,9 @@ namespace QC_Management_SendProduction
                 // The first save writes to the output folder. SaveAs then writes a second copy
                 // under the model's .qc folder, but only when CreateLogFolder returns true.
                 excelPackage.Save();
-                string currentMODEL_PATH;
                 if (TeklaTools.CreateLogFolder())
                 {
-                    currentMODEL_PATH = TeklaTools.ModelPath + $@"/.qc/{TeklaTools.NameFile}.xlsx";
-                    FileInfo fileInfo2 = new FileInfo(currentMODEL_PATH);
-                    excelPackage.SaveAs(fileInfo2);
+                    excelPackage.SaveAs(new FileInfo(TeklaTools.ModelPath + $@"/.qc/{TeklaTools.NameFile}.xlsx"));
                 }
             }
             // Lanza el explorador de archivos

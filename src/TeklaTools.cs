@@ -120,12 +120,10 @@ namespace QC_Management_SendProduction
             // check for null.
             if (ViewTools.qcRebars == null || !ViewTools.qcRebars.Any()) { return null; }
 
-            List<QCLibraryTekla.QCRebar> rebarsGroup = new List<QCLibraryTekla.QCRebar>();
-
             // Bars are merged only when every descriptive field and the sheet match; Count, Total
             // and Weigth are summed, and the source ids and bars are kept so the group can be
             // selected again in the model.
-            rebarsGroup = ViewTools.qcRebars.GroupBy(c => new
+            List<QCLibraryTekla.QCRebar> rebarsGroup = ViewTools.qcRebars.GroupBy(c => new
             {
                 c.Ubication,
                 c.Level,
@@ -181,9 +179,9 @@ namespace QC_Management_SendProduction
                 DiameterString = grs.Key.DiameterString,
                 LengthFh = grs.Key.LengthFh,
                 Weigth = grs.Sum(x => x.Weigth),
-                IdsGroup = string.Join("/", grs.Select(i => { return i.Id; })),
+                IdsGroup = string.Join("/", grs.Select(i => i.Id)),
                 Sheet = grs.Key.Sheet,
-                Public_Code = string.Join(",", grs.Select(i => { return i.Public_Code; }).ToArray().Distinct()),
+                Public_Code = string.Join(",", grs.Select(i => i.Public_Code).Distinct()),
                 rebarGroup = grs.Select(x => x.rebar).ToList(),
             }).ToList();
 
@@ -296,8 +294,7 @@ namespace QC_Management_SendProduction
             if (doubleValue == null) { return result; }
             try
             {
-                double a = Convert.ToDouble(doubleValue) / multiplier;
-                result = Math.Round(a, decimals);
+                result = Math.Round(Convert.ToDouble(doubleValue) / multiplier, decimals);
             }
             catch
             {
@@ -317,8 +314,7 @@ namespace QC_Management_SendProduction
             if (doubleValue == null){ return doubleString; }
             try
             {
-                double a = Convert.ToDouble(doubleValue) / multiplier;
-                doubleString = Math.Round(a, decimals).ToString();
+                doubleString = Math.Round(Convert.ToDouble(doubleValue) / multiplier, decimals).ToString();
             }
             catch
             {
@@ -337,8 +333,7 @@ namespace QC_Management_SendProduction
             if (angleValue == null) { return doubleString; }
             try
             {
-                double a = Convert.ToDouble(angleValue);
-                doubleString = Math.Round(a, decimals).ToString();
+                doubleString = Math.Round(Convert.ToDouble(angleValue), decimals).ToString();
             }
             catch
             {
@@ -568,8 +563,7 @@ namespace QC_Management_SendProduction
             }
 
             // Connects through a new Model instance; it does not use MyModel.
-            string codeProject = model.GetProjectInfo().ProjectNumber;
-            return codeProject;
+            return model.GetProjectInfo().ProjectNumber;
         }
 
         public static void SelectRebarsInModel(List<QCLibraryTekla.QCRebar> rebars)
