@@ -40,7 +40,7 @@ namespace QC_Management_SendProduction
             // by prefix and description.
             string datePrefix = ViewTools.date.ToString("yyMMdd");
             // Hour and minute take two digits each, so 1:15 gives "0115" and 11:05 gives "1105".
-            NameFile = datePrefix + "_" + ViewTools.prefix + "_" + ViewTools.description + "_" + DateTime.Now.Hour.ToString("00") + DateTime.Now.Minute.ToString("00");
+            NameFile = datePrefix + "_" + ViewTools.prefix + "_" + ViewTools.description + "_" + DateTime.Now.ToString("HHmm");
             return NameFile;
         }
 
